@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+public class AntSpawn : MonoBehaviour
+{
+	/// <summary>
+	/// Spawns one ant per player entry; repeated entries spawn more, with no limit.
+	/// </summary>
+	private void OnTriggerEnter2D(Collider2D collision)
+	{
+		bool flag = collision.transform.tag == "Player";
+		if (flag)
+		{
+			UnityEngine.Object.Instantiate<GameObject>(this.antPrefab, this.spawnpoint.position, Quaternion.identity);
+		}
+	}
+
+	public GameObject antPrefab;
+
+	public Transform spawnpoint;
+}

@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+
+public class DisappearingFloor : MonoBehaviour
+{
+	private void OnTriggerEnter2D(Collider2D collision)
+	{
+		bool flag = collision.transform.tag.Equals("Player");
+		if (flag)
+		{
+			// Destroys the floor on the first player touch, so the floor's trigger must sit where
+			// the player lands.
+			UnityEngine.Object.Destroy(base.gameObject);
+		}
+	}
+}
