@@ -25,20 +25,13 @@ public static class Program
 			switch (words.FirstOrDefault())
 			{
 				case "right":
-					Program.Frames(count, KeyCode.RightArrow);
-					break;
 				case "left":
-					Program.Frames(count, KeyCode.LeftArrow);
-					break;
 				case "wait":
-					Program.Frames(count, KeyCode.None);
+					Program.Frames(count, words[0] == "wait" ? KeyCode.None : Enum.Parse<KeyCode>(words[0] + "Arrow", true));
 					break;
 				case "jump":
-					Input.pressed.Add(KeyCode.Space);
-					Program.Frames(1, KeyCode.None);
-					break;
 				case "esc":
-					Input.pressed.Add(KeyCode.Escape);
+					Input.pressed.Add(words[0] == "jump" ? KeyCode.Space : KeyCode.Escape);
 					Program.Frames(1, KeyCode.None);
 					break;
 				case "click":
@@ -85,14 +78,14 @@ public static class Program
 			return state;
 		}
 		string[] flags = { "isRunning", "isJumping", "IsDead", "Haswon" };
-		PatrolScript enemy = Object.FindObjectsOfType<PatrolScript>().FirstOrDefault();
-		return state + $" | player {Program.X(player.transform)},{player.transform.position.y:0.##} coins {player.CollectedRiceCoin.text} timer{player.timerTextDisplay.text} health {player.playerHealth}"
+		GameObject enemy = GameObject.Find("Enemy");
+		return state + $" | player {Program.X("Player")},{player.transform.position.y:0.##} coins {player.CollectedRiceCoin.text} timer{player.timerTextDisplay.text} health {player.playerHealth}"
 			+ $" flags {string.Join(",", flags.Where(f => Object.FindObjectsOfType<Animator>().Any(a => a.GetBool(f))))}"
-			+ $" | camera {Program.X(GameObject.Find("Camera").transform)} background {Program.X(GameObject.Find("Background").transform)} | ants {Object.FindObjectsOfType<AntScript>().Length}"
-			+ $" enemy {(enemy ? Program.X(enemy.transform) + (enemy.transform.localScale.x > 0f ? " left" : " right") : "gone")} platform {Program.X(GameObject.Find("Platform").transform)}";
+			+ $" | camera {Program.X("Camera")} background {Program.X("Background")} | ants {Object.FindObjectsOfType<AntScript>().Length}"
+			+ $" enemy {(enemy ? Program.X("Enemy") + (enemy.transform.localScale.x > 0f ? " left" : " right") : "gone")} platform {Program.X("Platform")}";
 	}
 
-	private static string X(Transform transform) => transform.position.x.ToString("0.##");
+	private static string X(string name) => GameObject.Find(name).transform.position.x.ToString("0.##");
 
 	private static string Names(IEnumerable<GameObject> objects) => string.Join(",", objects.Select(g => g.name));
 }

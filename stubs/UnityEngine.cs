@@ -53,9 +53,9 @@ namespace UnityEngine
 
 	public class GameObject : Object
 	{
-		internal static List<GameObject> all = new List<GameObject>();
+		internal static List<GameObject> all = new();
 
-		internal List<Component> components = new List<Component>();
+		internal List<Component> components = new();
 
 		public string tag = "Untagged";
 
@@ -326,9 +326,9 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+		public static readonly HashSet<KeyCode> held = new();
 
-		public static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+		public static readonly HashSet<KeyCode> pressed = new();
 
 		public static bool GetKey(KeyCode key) => Input.held.Contains(key) || Input.pressed.Contains(key);
 
@@ -360,7 +360,7 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		private static readonly Dictionary<string, int> saved = new Dictionary<string, int>();
+		private static readonly Dictionary<string, int> saved = new();
 
 		public static int GetInt(string key, int defaultValue = 0) => PlayerPrefs.saved.GetValueOrDefault(key, defaultValue);
 
@@ -380,7 +380,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		private readonly Dictionary<string, bool> flags = new Dictionary<string, bool>();
+		private readonly Dictionary<string, bool> flags = new();
 
 		public void SetBool(string name, bool value) => this.flags[name] = value;
 
@@ -459,15 +459,8 @@ namespace UnityEngine
 			for (int i = 0; i < 2; i++)
 			{
 				float from = (this.min[i] - origin[i]) / direction[i], to = (this.max[i] - origin[i]) / direction[i];
-				if (direction[i] == 0f && (origin[i] < this.min[i] || origin[i] > this.max[i]))
-				{
-					return float.PositiveInfinity;
-				}
-				if (direction[i] != 0f)
-				{
-					near = Math.Max(near, Math.Min(from, to));
-					far = Math.Min(far, Math.Max(from, to));
-				}
+				near = Math.Max(near, Math.Min(from, to));
+				far = Math.Min(far, Math.Max(from, to));
 			}
 			return near <= far ? near : float.PositiveInfinity;
 		}
@@ -491,7 +484,7 @@ namespace UnityEngine
 	{
 		public static Vector2 gravity = new Vector2(0f, -9.81f);
 
-		private static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+		private static HashSet<(Collider2D, Collider2D)> contacts = new();
 
 		public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
 		{
@@ -540,9 +533,9 @@ namespace UnityEngine
 	// The host's part: steps one frame in Unity's order, and sets serialized fields as the inspector would.
 	public static class Engine
 	{
-		private static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
+		private static readonly HashSet<MonoBehaviour> started = new();
 
-		private static List<(MonoBehaviour owner, double at, IEnumerator routine)> waits = new List<(MonoBehaviour, double, IEnumerator)>();
+		private static List<(MonoBehaviour owner, double at, IEnumerator routine)> waits = new();
 
 		private static double clock;
 
