@@ -7,6 +7,7 @@ public class PausedMenu : MonoBehaviour
 		this.pausePanel.gameObject.SetActive(false);
 		this.howPanel.gameObject.SetActive(false);
 		this.isPaused = false;
+		Time.timeScale = 1f;
 		this.musicSource = base.GetComponent<AudioSource>();
 	}
 
@@ -40,10 +41,11 @@ public class PausedMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called directly from UI, Resume leaves isPaused true, so the next Escape pauses again.
+	/// Called by Escape and directly from UI, Resume clears isPaused, so the next Escape pauses.
 	/// </summary>
 	public void Resume()
 	{
+		this.isPaused = false;
 		Time.timeScale = 1f;
 		this.pausePanel.gameObject.SetActive(false);
 		this.howPanel.gameObject.SetActive(false);

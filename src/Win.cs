@@ -32,7 +32,7 @@ public class Win : MonoBehaviour
 		// panel.
 		yield return new WaitForSeconds(5f);
 		this.musicSource.PlayOneShot(this.winSound);
-		// Time.timeScale stays 0 until a later Resume or scene code resets it.
+		// Time.timeScale stays 0 until Resume, or until the next level's PausedMenu starts.
 		Time.timeScale = 0f;
 		this.WinPanel.gameObject.SetActive(true);
 	}
