@@ -12,8 +12,7 @@ public class AntScript : MonoBehaviour
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
 		// Ants leave the level only by touching a "Bounds" collider.
-		bool flag = collision.transform.tag == "Bounds";
-		if (flag)
+		if (collision.transform.tag == "Bounds")
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}

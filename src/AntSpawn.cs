@@ -8,8 +8,7 @@ public class AntSpawn : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
-		bool flag = collision.transform.tag == "Player";
-		if (flag)
+		if (collision.transform.tag == "Player")
 		{
 			UnityEngine.Object.Instantiate<GameObject>(this.antPrefab, this.spawnpoint.position, Quaternion.identity);
 		}

@@ -15,8 +15,7 @@ public class CameraTarget : MonoBehaviour
 		base.transform.position = Vector3.MoveTowards(base.transform.position, this.Target.position, d);
 		// When the player gets more than RangeDif ahead in x, push right at cameraSpeed on top of
 		// the normal follow.
-		bool flag = this.Player.transform.position.x > base.transform.position.x + this.RangeDif;
-		if (flag)
+		if (this.Player.transform.position.x > base.transform.position.x + this.RangeDif)
 		{
 			base.transform.position = new Vector3(base.transform.position.x + this.cameraSpeed * Time.deltaTime, base.transform.position.y, base.transform.position.z);
 		}

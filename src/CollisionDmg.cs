@@ -4,8 +4,7 @@ public class CollisionDmg : MonoBehaviour
 {
 	private void OnCollisionEnter2D(Collision2D c)
 	{
-		bool flag = c.transform.tag == "Player";
-		if (flag)
+		if (c.transform.tag == "Player")
 		{
 			// Each contact costs 50; TakeDamage only reacts when health hits exactly 0, so from
 			// 100 that is two hits.
@@ -15,8 +14,7 @@ public class CollisionDmg : MonoBehaviour
 
 	private void OnTriggerEnter2D(Collider2D c)
 	{
-		bool flag = c.transform.tag == "Player";
-		if (flag)
+		if (c.transform.tag == "Player")
 		{
 			c.transform.gameObject.GetComponent<PlayerManager>().TakeDamage(50);
 		}

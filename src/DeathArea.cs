@@ -8,8 +8,7 @@ public class DeathArea : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
-		bool flag = collision.transform.tag.Equals("Player");
-		if (flag)
+		if (collision.transform.tag.Equals("Player"))
 		{
 			Debug.LogWarning("Player Death!!!");
 			// Kills whatever object is named "Player", not the collider that entered.
@@ -19,8 +18,7 @@ public class DeathArea : MonoBehaviour
 
 	private void OnCollisionEnter2D(Collision2D c)
 	{
-		bool flag = c.transform.tag.Equals("Player");
-		if (flag)
+		if (c.transform.tag.Equals("Player"))
 		{
 			Debug.LogWarning("Player Death!!!");
 			GameObject.Find("Player").GetComponent<PlayerManager>().playerKill();

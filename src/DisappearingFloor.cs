@@ -5,8 +5,7 @@ public class DisappearingFloor : MonoBehaviour
 {
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
-		bool flag = collision.transform.tag.Equals("Player");
-		if (flag)
+		if (collision.transform.tag.Equals("Player"))
 		{
 			// Destroys the floor on the first player touch, so the floor's trigger must sit where
 			// the player lands.

@@ -15,8 +15,7 @@ public class GoToNextLevel : MonoBehaviour
 		// LoadScene runs at the end of the frame, so saving progress after it still happens.
 		SceneManager.LoadScene(this.nextSceneLoad);
 		// levelAt only grows; GetInt gives 0 when it has never been saved.
-		bool flag = this.nextSceneLoad > PlayerPrefs.GetInt("levelAt");
-		if (flag)
+		if (this.nextSceneLoad > PlayerPrefs.GetInt("levelAt"))
 		{
 			PlayerPrefs.SetInt("levelAt", this.nextSceneLoad);
 		}

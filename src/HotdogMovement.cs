@@ -23,8 +23,7 @@ public class HotdogMovement : MonoBehaviour
 	private void Movement()
 	{
 		bool flag = Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow);
-		bool flag2 = Input.GetKey(KeyCode.LeftArrow);
-		if (flag2)
+		if (Input.GetKey(KeyCode.LeftArrow))
 		{
 			// Moves by transform, not physics, so horizontal walking ignores Rigidbody velocity.
 			base.transform.Translate(-this.speed * Time.deltaTime, 0f, 0f);
@@ -34,8 +33,7 @@ public class HotdogMovement : MonoBehaviour
 		}
 		else
 		{
-			bool flag3 = Input.GetKey(KeyCode.RightArrow);
-			if (flag3)
+			if (Input.GetKey(KeyCode.RightArrow))
 			{
 				base.transform.Translate(this.speed * Time.deltaTime, 0f, 0f);
 				this.anim.SetBool("isRunning", flag);
@@ -50,15 +48,13 @@ public class HotdogMovement : MonoBehaviour
 
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
-		bool flag = collision.transform.tag == "Ground";
-		if (flag)
+		if (collision.transform.tag == "Ground")
 		{
 			this.isGrounded = true;
 			this.anim.SetBool("isJumping", false);
 			this.anim.SetBool("isRunning", false);
 		}
-		bool flag2 = collision.transform.tag == "MovingGround";
-		if (flag2)
+		if (collision.transform.tag == "MovingGround")
 		{
 			this.isGrounded = true;
 			this.anim.SetBool("isJumping", false);
@@ -71,8 +67,7 @@ public class HotdogMovement : MonoBehaviour
 		bool flag = Input.GetKeyDown(KeyCode.Space);
 		// GetKeyDown fires once per press; isGrounded is cleared at once so one press gives one
 		// impulse.
-		bool flag2 = flag && this.isGrounded;
-		if (flag2)
+		if (flag && this.isGrounded)
 		{
 			this.isGrounded = false;
 			this.anim.SetBool("isJumping", flag);

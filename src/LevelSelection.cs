@@ -10,8 +10,7 @@ public class LevelSelection : MonoBehaviour
 		for (int i = 0; i < this.lvlButtons.Length; i++)
 		{
 			// Button i matches build index i+2; levelAt 3 unlocks buttons 0 and 1.
-			bool flag = i + 2 > levelAt;
-			if (flag)
+			if (i + 2 > levelAt)
 			{
 				this.lvlButtons[i].interactable = false;
 			}

@@ -16,13 +16,11 @@ public class MovingGround : MonoBehaviour
 	{
 		// Exact Vector3 equality works because MoveTowards lands exactly on the target once within
 		// one step.
-		bool flag = base.transform.position == this.pos1.position;
-		if (flag)
+		if (base.transform.position == this.pos1.position)
 		{
 			this.nextPos = this.pos2.position;
 		}
-		bool flag2 = base.transform.position == this.pos2.position;
-		if (flag2)
+		if (base.transform.position == this.pos2.position)
 		{
 			this.nextPos = this.pos1.position;
 		}
@@ -32,8 +30,7 @@ public class MovingGround : MonoBehaviour
 
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
-		bool flag = collision.gameObject.tag == "Player";
-		if (flag)
+		if (collision.gameObject.tag == "Player")
 		{
 			// Parenting the player makes it ride along with the platform.
 			collision.gameObject.transform.SetParent(base.gameObject.transform);

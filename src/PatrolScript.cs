@@ -16,11 +16,9 @@ public class PatrolScript : MonoBehaviour
 		RaycastHit2D wallHit = Physics2D.Raycast(this.WallChecker.position, this.dir, this.range, this.Ricecoin);
 		RaycastHit2D groundHit = Physics2D.Raycast(this.GroundChecker.position, this.dir, this.range2, this.Ricecoin);
 		// Ground still ahead: turn only if the wall ray hits something tagged "Ground".
-		bool flag = groundHit;
-		if (flag)
+		if (groundHit)
 		{
-			bool flag2 = wallHit.collider != null && wallHit.collider.CompareTag("Ground");
-			if (flag2)
+			if (wallHit.collider != null && wallHit.collider.CompareTag("Ground"))
 			{
 				this.Flip();
 				this.speed *= -1f;
@@ -31,8 +29,7 @@ public class PatrolScript : MonoBehaviour
 		{
 			// No ground ahead: turn unless the wall ray hit something, which keeps the enemy off
 			// ledges.
-			bool flag3 = !wallHit;
-			if (flag3)
+			if (!wallHit)
 			{
 				this.Flip();
 				this.speed *= -1f;
@@ -56,8 +53,7 @@ public class PatrolScript : MonoBehaviour
 
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
-		bool flag = collision.transform.tag == "Bounds";
-		if (flag)
+		if (collision.transform.tag == "Bounds")
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}

@@ -13,8 +13,7 @@ public class PausedMenu : MonoBehaviour
 
 	private void Update()
 	{
-		bool keyDown = Input.GetKeyDown("escape");
-		if (keyDown)
+		if (Input.GetKeyDown("escape"))
 		{
 			this.PauseDetail();
 			Debug.Log("Menu");
@@ -25,15 +24,13 @@ public class PausedMenu : MonoBehaviour
 	{
 		// Escape toggles the state, and GamePaused and Resume then play the trigger sound.
 		this.isPaused = !this.isPaused;
-		bool flag = this.isPaused;
-		if (flag)
+		if (this.isPaused)
 		{
 			this.GamePaused();
 		}
 		else
 		{
-			bool flag2 = !this.isPaused;
-			if (flag2)
+			if (!this.isPaused)
 			{
 				this.Resume();
 			}

@@ -20,8 +20,7 @@ public class PlayerManager : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = this.Dead;
-		if (flag)
+		if (this.Dead)
 		{
 			this.anim.SetBool("IsDead", true);
 			this.hotdogMovement.enabled = false;
@@ -38,8 +37,7 @@ public class PlayerManager : MonoBehaviour
 
 	private void RestartRiceCount()
 	{
-		bool flag = this.restartCoin;
-		if (flag)
+		if (this.restartCoin)
 		{
 			PlayerManager.collectedRice = 0;
 		}
@@ -47,8 +45,7 @@ public class PlayerManager : MonoBehaviour
 
 	private void countDownTimer()
 	{
-		bool flag = PlayerManager.countDownStartValue > 0;
-		if (flag)
+		if (PlayerManager.countDownStartValue > 0)
 		{
 			// 900 seconds shows as 15 : 0; seconds are not zero-padded, so 65 shows " 1 : 5".
 			TimeSpan timeSpan = TimeSpan.FromSeconds((double)PlayerManager.countDownStartValue);
@@ -71,8 +68,7 @@ public class PlayerManager : MonoBehaviour
 
 	public void restartCount()
 	{
-		bool flag = this.restartTime;
-		if (flag)
+		if (this.restartTime)
 		{
 			PlayerManager.countDownStartValue = 900;
 		}
@@ -90,8 +86,7 @@ public class PlayerManager : MonoBehaviour
 		this.playerHealth -= damage;
 		Debug.Log("Damage taken");
 		// Health checks for exactly 0, so damage that jumps past 0 plays no sound.
-		bool flag = this.playerHealth == 0;
-		if (flag)
+		if (this.playerHealth == 0)
 		{
 			this.musicSource.PlayOneShot(this.deathSound);
 		}
@@ -118,8 +113,7 @@ public class PlayerManager : MonoBehaviour
 
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
-		bool flag = collision.transform.tag == "Rice";
-		if (flag)
+		if (collision.transform.tag == "Rice")
 		{
 			// Rice coins are counted by tag on a trigger and destroyed so each counts once.
 			PlayerManager.collectedRice++;

@@ -10,8 +10,7 @@ public class ReappearingTrap : MonoBehaviour
 
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
-		bool flag = collision.transform.tag == "Player";
-		if (flag)
+		if (collision.transform.tag == "Player")
 		{
 			base.GetComponent<SpriteRenderer>().enabled = true;
 		}

@@ -17,15 +17,13 @@ public class RepeatingBg : MonoBehaviour
 		base.transform.position = new Vector3(this.startpos + offsetX, base.transform.position.y, base.transform.position.z);
 		// Once the camera passes one sprite width beyond startpos, shift the tile a width forward
 		// so the background repeats.
-		bool flag = movedX > this.startpos + this.length;
-		if (flag)
+		if (movedX > this.startpos + this.length)
 		{
 			this.startpos += this.length;
 		}
 		else
 		{
-			bool flag2 = movedX < this.startpos - this.length;
-			if (flag2)
+			if (movedX < this.startpos - this.length)
 			{
 				this.startpos -= this.length;
 			}

@@ -18,8 +18,7 @@ public class Win : MonoBehaviour
 
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
-		bool flag = collision.transform.tag == "Player";
-		if (flag)
+		if (collision.transform.tag == "Player")
 		{
 			this.animation.SetBool("Haswon", true);
 			base.StartCoroutine(this.Winner());
