@@ -22,12 +22,12 @@ public class HotdogMovement : MonoBehaviour
 
 	private void Movement()
 	{
-		bool flag = Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow);
+		bool isRunning = Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow);
 		if (Input.GetKey(KeyCode.LeftArrow))
 		{
 			// Moves by transform, not physics, so horizontal walking ignores Rigidbody velocity.
 			base.transform.Translate(-this.speed * Time.deltaTime, 0f, 0f);
-			this.anim.SetBool("isRunning", flag);
+			this.anim.SetBool("isRunning", isRunning);
 			// Left wins when both arrows are held.
 			this.renderer.flipX = true;
 		}
@@ -36,7 +36,7 @@ public class HotdogMovement : MonoBehaviour
 			if (Input.GetKey(KeyCode.RightArrow))
 			{
 				base.transform.Translate(this.speed * Time.deltaTime, 0f, 0f);
-				this.anim.SetBool("isRunning", flag);
+				this.anim.SetBool("isRunning", isRunning);
 				this.renderer.flipX = false;
 			}
 			else
@@ -64,13 +64,13 @@ public class HotdogMovement : MonoBehaviour
 
 	private void Jump()
 	{
-		bool flag = Input.GetKeyDown(KeyCode.Space);
+		bool jumpPressed = Input.GetKeyDown(KeyCode.Space);
 		// GetKeyDown fires once per press; isGrounded is cleared at once so one press gives one
 		// impulse.
-		if (flag && this.isGrounded)
+		if (jumpPressed && this.isGrounded)
 		{
 			this.isGrounded = false;
-			this.anim.SetBool("isJumping", flag);
+			this.anim.SetBool("isJumping", jumpPressed);
 			// Impulse adds jumpHeight to momentum directly, so jump height also scales with
 			// Rigidbody mass.
 			this.hotdog.AddForce(new Vector2(0f, this.jumpHeight), ForceMode2D.Impulse);
