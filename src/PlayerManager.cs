@@ -48,7 +48,7 @@ public class PlayerManager : MonoBehaviour
 		if (PlayerManager.countDownStartValue > 0)
 		{
 			// 900 seconds shows as 15 : 0; seconds are not zero-padded, so 65 shows " 1 : 5".
-			TimeSpan timeSpan = TimeSpan.FromSeconds((double)PlayerManager.countDownStartValue);
+			TimeSpan timeSpan = TimeSpan.FromSeconds(PlayerManager.countDownStartValue);
 			this.timerTextDisplay.GetComponent<TextMeshProUGUI>().text = " " + timeSpan.Minutes + " : " + timeSpan.Seconds;
 			// Static counter, so the remaining time continues into the next scene.
 			PlayerManager.countDownStartValue--;
