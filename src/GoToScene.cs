@@ -20,16 +20,19 @@ public class GoToScene : MonoBehaviour
 
 	public void MainMenu()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("MainMenu");
 	}
 
 	public void LevelSelect()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("LevelSelect");
 	}
 
 	public void GameOver()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("GameOver");
 	}
 

@@ -88,7 +88,7 @@ public class PlayerManager : MonoBehaviour
 		// Health checks for exactly 0, so damage that jumps past 0 plays no sound.
 		if (this.playerHealth == 0)
 		{
-			this.musicSource.PlayOneShot(this.deathSound);
+			this.playerKill();
 		}
 	}
 

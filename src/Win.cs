@@ -31,7 +31,7 @@ public class Win : MonoBehaviour
 		// panel.
 		yield return new WaitForSeconds(5f);
 		this.musicSource.PlayOneShot(this.winSound);
-		// Time.timeScale stays 0 until Resume, or until the next level's PausedMenu starts.
+		// Time.timeScale stays 0 until Resume, a menu button, or the next level's PausedMenu.
 		Time.timeScale = 0f;
 		this.WinPanel.gameObject.SetActive(true);
 	}

@@ -143,7 +143,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void EachTouchSolidOrTriggerCostsFiftyAndOnlyReachingZeroPlaysTheDeathSound()
+	public void EachTouchSolidOrTriggerCostsFiftyAndOnlyReachingZeroKills()
 	{
 		PlayerManager player = this.Level().GetComponent<PlayerManager>();
 		this.Frames(60, KeyCode.RightArrow);
@@ -152,6 +152,7 @@ public class JobTests
 		this.Frames(20, KeyCode.RightArrow);
 		Assert.Equal(0, player.playerHealth);
 		Assert.Equal(1, this.Sounds("death"));
+		Assert.True(this.Flag("IsDead"));
 		player.TakeDamage(50);
 		Assert.Equal(1, this.Sounds("death"));
 	}
@@ -283,9 +284,11 @@ public class JobTests
 		GoToScene buttons = this.Find<GoToScene>("Buttons");
 		foreach ((Action click, string scene) in new (Action, string)[] { (buttons.LevelSelect, "LevelSelect"), (buttons.LevelTwo, "Level2"), (buttons.LevelThree, "Level3"), (buttons.GameOver, "GameOver"), (buttons.MainMenu, "MainMenu") })
 		{
+			Time.timeScale = 0f;
 			click();
 			Assert.Equal(scene, SceneManager.GetActiveScene().name);
 		}
+		Assert.Equal(1f, Time.timeScale);
 		Time.timeScale = 0f;
 		buttons.LevelOne();
 		this.Frames(10, KeyCode.RightArrow);
